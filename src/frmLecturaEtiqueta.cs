@@ -89,6 +89,7 @@ namespace CalnoRia
 						{
 							ZETPROTER_Helper.MarcarLeida(this.txtCodigo.Text.Substring(0,17),this.txtCodigo.Text.Substring(22,5),
 								Configuracion.Configuracion.Terminal,this.objPadre.usuarioID,this.objPadre.turno, null);
+							ZETPROTER_Helper.MarcarLeidas(this.txtCodigo.Text.Substring(0,17),this.txtCodigo.Text.Substring(22,5), null);
 							//lo inserto en el grid
 							string codigo = this.txtCodigo.Text;
 							// Cleared and refocused so the next scan starts in an empty box.

@@ -72,7 +72,7 @@ namespace CalnoRia
 			// No external DTDs or entities are fetched while config.xml is loaded.
 			_xmlDoc.XmlResolver = null;
 
-			string ficheroConfig = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string ficheroConfig = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			ficheroConfig += "\\config.xml"; 
 
         

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using CalnoRia.Data;
-using CalnoRia.Model;
 using CalnoRia.Configuracion;
 
 namespace CalnoRia.Object
