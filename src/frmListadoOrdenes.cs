@@ -111,6 +111,8 @@ namespace CalnoRia
         private void lvOF_SelectedIndexChanged(object sender, EventArgs e)
         {
             lblCantidadLanzar.Text = "";
+            lblItmDes.Text = "";
+            lblUnidadesLeidas.Text = "";
             if (lvOF.SelectedIndices.Count > 0)
             {
                 _indiceDS = lvOF.SelectedIndices[0];
@@ -134,6 +136,7 @@ namespace CalnoRia
 
                 lvOF.Items.Clear();
                 lvOF.Refresh();
+                lvOF_SelectedIndexChanged(lvOF, EventArgs.Empty);
                 // cargamos el listview con los datos del DS
                 if (_OFs.Tables.Count > 0)
                 {

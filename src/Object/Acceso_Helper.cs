@@ -29,6 +29,7 @@ namespace CalnoRia.Object
             catch (Exception ex)
             {
                 metodo = ex.Message;
+                throw;
             }
             return resp;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using CalnoRia.Data;
 using CalnoRia.Configuracion;
 
@@ -129,7 +130,7 @@ namespace CalnoRia.Object
                 String query = string.Empty;
                 query += " UPDATE " + Configuracion.Configuracion.Esquema + ".ZETPROTER \n ";
                 query += " SET FLEIDA_0 = '" + DateTime.Now.ToString(Configuracion.Configuracion.FormatoFechaSqlServer) + "' \n ";
-                query += " ,HLEIDA_0 = '" + DateTime.Now.ToString("HH:mm:") + "' \n ";
+                query += " ,HLEIDA_0 = '" + DateTime.Now.ToString("HH:mm:ss") + "' \n ";
                 query += " ,TERMINAL_0 = '" + Texto(terminal) + "' \n ";
                 query += " ,EMPNUM_0 = '" + Texto(empleado) + "' \n ";
                 query += " ,ZTURNO_0 = " + Convert.ToInt32(turno).ToString() + " \n "; 
@@ -152,7 +153,7 @@ namespace CalnoRia.Object
             {
                 String query = string.Empty;
                 query += " UPDATE " + Configuracion.Configuracion.Esquema + ".ZETPROTER \n ";
-                query += " SET CANTEMBALAJE_0 = '" + cantidad.ToString() + "' \n ";
+                query += " SET CANTEMBALAJE_0 = '" + cantidad.ToString(CultureInfo.InvariantCulture) + "' \n ";
 
                 query += " WHERE NUMERO_0 = " + Convert.ToInt32(numero).ToString() + " \n";
                 query += " AND MFGNUM_0 = '" + Texto(mfgnum) + "' \n";

@@ -54,7 +54,8 @@ CREATE TABLE X3.ZETPROTER (
     MFGNUM_0 TEXT COLLATE NOCASE,
     NUMERO_0 INTEGER,
     PCK_0 TEXT COLLATE NOCASE,
-    CANTEMBALAJE_0 NUMERIC,
+    -- written as quoted text: SQL Server refuses text that is no number, and so does the CHECK
+    CANTEMBALAJE_0 NUMERIC CHECK (typeof(CANTEMBALAJE_0) IN ('integer', 'real')),
     LEIDA_0 INTEGER,
     EMPNUM_0 INTEGER,
     FLEIDA_0 TEXT,

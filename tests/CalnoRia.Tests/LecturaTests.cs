@@ -1,9 +1,11 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 using CalnoRia;
+using CalnoRia.Object;
 using Xunit;
 using static CalnoRia.Tests.Pantallas;
 
@@ -76,6 +78,18 @@ namespace CalnoRia.Tests
             Assert.Equal("45", Etiqueta(3)["CANTEMBALAJE_0"].ToString());
             Assert.Equal("24", Etiqueta(4)["CANTEMBALAJE_0"].ToString());
             menu.Dispose();
+
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                ZETPROTER_Helper.ModificarCantidadEmbalaje(OF, "3", "PL01", 12.5m, null);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = cultura;
+            }
+            Assert.Equal(12.5m, Convert.ToDecimal(Etiqueta(3)["CANTEMBALAJE_0"]));
         }
 
         [Fact]
