@@ -51,7 +51,7 @@ namespace CalnoRia
             this.lvOFDetalle.Size = new System.Drawing.Size(309, 156);
             this.lvOFDetalle.TabIndex = 25;
             this.lvOFDetalle.View = System.Windows.Forms.View.Details;
-            this.lvOFDetalle.SelectedIndexChanged += new System.EventHandler(this.lvOF_SelectedIndexChanged);
+            this.lvOFDetalle.SelectedIndexChanged += new System.EventHandler(this.lvOFDetalle_SelectedIndexChanged);
             // 
             // cNumero
             // 
@@ -131,7 +131,7 @@ namespace CalnoRia
             this.Controls.Add(this.lblOFDes);
             this.Name = "frmDetalleOrden";
             this.Text = "Sistema RF. Etiquetas OF";
-            this.Load += new System.EventHandler(this.frmAcceso_Load);
+            this.Load += new System.EventHandler(this.frmDetalleOrden_Load);
             this.ResumeLayout(false);
 
         }

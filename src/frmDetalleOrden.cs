@@ -22,7 +22,7 @@ namespace CalnoRia
         }
 
 
-        private void frmAcceso_Load(object sender, EventArgs e)
+        private void frmDetalleOrden_Load(object sender, EventArgs e)
         {
             lblCodigoEmpleado.Text = objPadre.objPadre.usuarioDes;
 
@@ -56,7 +56,7 @@ namespace CalnoRia
             objPadre.objfrmDetalleOrden = null;
         }
 
-        private void lvOF_SelectedIndexChanged(object sender, EventArgs e)
+        private void lvOFDetalle_SelectedIndexChanged(object sender, EventArgs e)
         {
             lblTextoCodigo.Text = "";
             if (lvOFDetalle.SelectedIndices.Count > 0)

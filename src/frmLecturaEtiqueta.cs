@@ -47,14 +47,14 @@ namespace CalnoRia
 
 		
 
-		private void frmAcceso_Load(object sender, System.EventArgs e)
+		private void frmLecturaEtiqueta_Load(object sender, System.EventArgs e)
 		{
 			this.lblCodigoEmpleado.Text = objPadre.usuarioDes;
 		}
 
 		
 
-		private void lvOF_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void lvOFDetalle_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (lvOFDetalle.SelectedIndices.Count > 0)
 			{
@@ -213,7 +213,7 @@ namespace CalnoRia
             this.lvOFDetalle.Size = new System.Drawing.Size(306, 164);
 			this.lvOFDetalle.TabIndex = 25;
 			this.lvOFDetalle.View = System.Windows.Forms.View.Details;
-			this.lvOFDetalle.SelectedIndexChanged += new System.EventHandler(this.lvOF_SelectedIndexChanged);
+			this.lvOFDetalle.SelectedIndexChanged += new System.EventHandler(this.lvOFDetalle_SelectedIndexChanged);
 			// 
 			// cCodigoLeido
 			// 
@@ -281,7 +281,7 @@ namespace CalnoRia
 			this.Controls.Add(this.lvOFDetalle);
 			this.Name = "frmLecturaEtiqueta";
 			this.Text = "Sistema RF. Lectura etiquetas";
-			this.Load += new System.EventHandler(this.frmAcceso_Load);
+			this.Load += new System.EventHandler(this.frmLecturaEtiqueta_Load);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -52,7 +52,7 @@ namespace CalnoRia
         /// <summary>
         /// Carga de formulario
         /// </summary>
-        private void frmAcceso_Load(object sender, EventArgs e)
+        private void frmListadoOrdenes_Load(object sender, EventArgs e)
         {
             _FechaAcceso = DateTime.Now;
             dtpFechaIni.Value = _FechaAcceso;
@@ -353,7 +353,7 @@ namespace CalnoRia
             this.Controls.Add(this.lblDesdeDes);
             this.Name = "frmListadoOrdenes";
             this.Text = "Sistema RF. Listado OF";
-            this.Load += new System.EventHandler(this.frmAcceso_Load);
+            this.Load += new System.EventHandler(this.frmListadoOrdenes_Load);
             this.ResumeLayout(false);
 
         }
