@@ -58,7 +58,7 @@ namespace CalnoRia
             cbUsuarios.DataSource = null;
             if (ds.Tables.Count > 0)
             {
-                cbUsuarios.DataSource = ds.Tables[0]; ;
+                cbUsuarios.DataSource = ds.Tables[0];
                 cbUsuarios.DisplayMember = "DESCRIPCION";
                 cbUsuarios.ValueMember = "EMPNUM_0";
 

@@ -79,9 +79,9 @@ namespace CalnoRia.Object
                 Consulta_sSQL += " WHERE ROWID = " + id + " \n";
 
                 if (tran != null)
-                    Convert.ToInt32(SqlHelper.ExecuteNonQuery(tran, CommandType.Text, Consulta_sSQL));
+                    SqlHelper.ExecuteNonQuery(tran, CommandType.Text, Consulta_sSQL);
                 else
-                    Convert.ToInt32(SqlHelper.ExecuteNonQuery(CadenaConexion.X3, CommandType.Text, Consulta_sSQL));
+                    SqlHelper.ExecuteNonQuery(CadenaConexion.X3, CommandType.Text, Consulta_sSQL);
 
             }
             catch (Exception ex)

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Resources;
 namespace CalnoRia.Properties {
     /// <summary>
-    ///  	A strongly-typed resource class, for deal in localized strings, etc.
+    ///  	A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [DebuggerNonUserCodeAttribute()]
     internal class Resources {
